@@ -1,0 +1,13 @@
+using UnityEngine;
+
+
+namespace mset
+{
+	public enum Corner
+	{
+		TopLeft,
+		TopRight,
+		BottomLeft,
+		BottomRight
+	}
+}
