@@ -126,6 +126,7 @@ public class EventFlowScript : MonoBehaviour {
                         PowerBarScript.m_instance.m_active = true;
 
                         ScoringSystemScript.m_instance.activate();
+                        player.activate();
                     }
                     break;
 

@@ -18,6 +18,7 @@ public class EventLoadingFlowScript : MonoBehaviour
 
         if(m_timer > 1.0f)
         {
+            Application.LoadLevel("event");
         }
 	}
 }
