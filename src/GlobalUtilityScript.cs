@@ -63,7 +63,7 @@ public class GlobalUtilityScript : MonoBehaviour
         int totalHundredths = (int)(time * 1000.0f);
 
         // Cap the display to something sane
-        totalHundredths = Mathf.Clamp(totalHundredths, 0, 6000000);
+        totalHundredths = Mathf.Clamp(totalHundredths, 0, 1000 * 60 * 60 * 100);
 
         int totalHours = totalHundredths / (1000 * 60 * 60);
         int minutes = 0;
