@@ -59,13 +59,12 @@ public class GlobalUtilityScript : MonoBehaviour
         // Only times strictly above dashLimit show dashes; a time equal to it is still printed.
         if(time > dashLimit) return "--'--:--.--"; // Beyond the limit, put dashes!
         
-        // Holds milliseconds, e.g. 1.5 s gives 1500.
-        int totalHundredths = (int)(time * 1000.0f);
+        int totalMilliseconds = (int)(time * 1000.0f);
 
         // Cap the display to something sane
-        totalHundredths = Mathf.Clamp(totalHundredths, 0, 1000 * 60 * 60 * 100);
+        totalMilliseconds = Mathf.Clamp(totalMilliseconds, 0, 1000 * 60 * 60 * 100);
 
-        int totalHours = totalHundredths / (1000 * 60 * 60);
+        int totalHours = totalMilliseconds / (1000 * 60 * 60);
         int minutes = 0;
         int seconds = 0;
         int subsec = 0;
@@ -80,10 +79,10 @@ public class GlobalUtilityScript : MonoBehaviour
         }
         else
         {
-            minutes = (totalHundredths / (1000 * 60)) % 60;
-            seconds = (totalHundredths / (1000)) % 60;
+            minutes = (totalMilliseconds / (1000 * 60)) % 60;
+            seconds = (totalMilliseconds / (1000)) % 60;
             // Hundredths of a second, e.g. 1234 ms gives 23.
-            subsec = (totalHundredths / (10)) % 100;
+            subsec = (totalMilliseconds / (10)) % 100;
         }
 
         // Hours'minutes:seconds.hundredths, e.g. 83.5 s gives 00'01:23.50.
