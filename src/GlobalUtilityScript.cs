@@ -45,7 +45,7 @@ public class GlobalUtilityScript : MonoBehaviour
         }
     }
 
-    public static void ActvateChildren(GameObject go)
+    public static void ActivateChildren(GameObject go)
     {
         for(int i = 0; i < go.transform.childCount; i++)
         {

@@ -432,7 +432,7 @@ public class JobTests
         GlobalUtilityScript.DeactivateChildren(parent);
         Assert.False(child.activeSelf);
         Assert.True(grandchild.activeSelf);
-        GlobalUtilityScript.ActvateChildren(parent);
+        GlobalUtilityScript.ActivateChildren(parent);
         Assert.True(child.activeSelf);
     }
 
